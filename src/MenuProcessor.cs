@@ -199,7 +199,7 @@ namespace Game
                 {
                     outputLine += ProgramState.devImage[ x, y ].ToString() + ",";
                 }
-                
+                System.Console.WriteLine( outputLine );
              }
          }
       }

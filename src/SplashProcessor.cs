@@ -35,14 +35,14 @@ namespace Game
             return;
          }
 
-         // Phase one slides the first image left 4 pixels per step until it passes minus
+         // Phase one slides the first image left 4 pixels per step until it reaches minus
          // midScreenX; the second image is held at the centre.
          if ( ProgramState.creditsSplashPosition1 > -ProgramState.midScreenX )
          {
             ProgramState.creditsSplashPosition2 = ProgramState.midScreenX;
             ProgramState.creditsSplashPosition1 -= 4;
          }
-         else if ( ProgramState.creditsSplashPosition1 < -ProgramState.midScreenX )
+         else if ( ProgramState.creditsSplashPosition1 <= -ProgramState.midScreenX )
          {
             // Phase two slides the second image 8 pixels per step while clearing 300 random fade
             // pixels in the left half.
