@@ -9,13 +9,18 @@ namespace Game.Tests
    /// </summary>
    public class AvatarTests
    {
-      [Fact]
-      public void NameIsTypedAndCommittedSanitisedOnLeavingRowZero()
+      private static void OpenEditor()
       {
          NewGame();
          Press( ConsoleKey.E );
          Press( ConsoleKey.P );
          Frames( 1 );
+      }
+
+      [Fact]
+      public void NameIsTypedAndCommittedSanitisedOnLeavingRowZero()
+      {
+         OpenEditor();
          Assert.True( ProgramState.typing );
 
          // Letter keys only type: C stays in the editor.
@@ -45,10 +50,7 @@ namespace Game.Tests
       [Fact]
       public void RowsWrapAndTypesAndColoursWrapBothWays()
       {
-         NewGame();
-         Press( ConsoleKey.E );
-         Press( ConsoleKey.P );
-         Frames( 1 );
+         OpenEditor();
          Press( ConsoleKey.UpArrow );
          Assert.Equal( 7, GameState.characterCreationOption );
          Press( ConsoleKey.DownArrow );
