@@ -35,10 +35,7 @@ namespace Game.Tests
 
          Press( ConsoleKey.UpArrow );
          Assert.True( ProgramState.typing );
-         for ( int i = 0; i < 20; i++ )
-         {
-            Press( ConsoleKey.Backspace );
-         }
+         Repeat( 20, ConsoleKey.Backspace );
          Type( "?!" );
          Press( ConsoleKey.DownArrow );
          Assert.Equal( "Aeronaut", GameState.playerAvatar.name );
@@ -57,10 +54,7 @@ namespace Game.Tests
          Assert.Equal( 0, GameState.characterCreationOption );
 
          Avatar avatar = GameState.playerAvatar;
-         for ( int i = 0; i < 3; i++ )
-         {
-            Press( ConsoleKey.DownArrow );
-         }
+         Repeat( 3, ConsoleKey.DownArrow );
          Press( ConsoleKey.LeftArrow );
          Assert.Equal( 4, avatar.mouthType );
          Press( ConsoleKey.RightArrow );
@@ -70,10 +64,7 @@ namespace Game.Tests
          Press( ConsoleKey.LeftArrow );
          Assert.Equal( 1, avatar.eyeType );
 
-         for ( int i = 0; i < 5; i++ )
-         {
-            Press( ConsoleKey.DownArrow );
-         }
+         Repeat( 5, ConsoleKey.DownArrow );
          short[] colours = Constant.PERMITTED_MOUTH_COLOURS;
          Press( ConsoleKey.LeftArrow );
          Assert.Equal( colours[ colours.Length - 1 ], avatar.mouthColour );

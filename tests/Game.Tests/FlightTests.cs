@@ -28,11 +28,7 @@ namespace Game.Tests
 
          Climb( 2 );
          int x = GameState.playerX, z = GameState.playerZ;
-         for ( int i = 0; i < 10; i++ )
-         {
-            Press( ConsoleKey.RightArrow );
-            Press( ConsoleKey.UpArrow );
-         }
+         Repeat( 10, ConsoleKey.RightArrow, ConsoleKey.UpArrow );
          Assert.InRange( GameState.playerVelocityX, 0.45f, Constant.MAX_HORIZONTAL_VELOCITIES[ 0 ] );
          Assert.InRange( GameState.playerVelocityZ, -Constant.MAX_LONGITUDINAL_VELOCITIES[ 0 ], -0.25f );
          Frames( 10 );
@@ -116,11 +112,7 @@ namespace Game.Tests
          Assert.Equal( ProgramState.midScreenX + 1, GameState.markerX );
          Assert.Equal( ProgramState.midScreenY + 1, GameState.markerZ );
          Assert.Equal( 0.0f, GameState.playerVelocityX );
-         for ( int i = 0; i < 100; i++ )
-         {
-            Press( ConsoleKey.LeftArrow );
-            Press( ConsoleKey.UpArrow );
-         }
+         Repeat( 100, ConsoleKey.LeftArrow, ConsoleKey.UpArrow );
          Assert.Equal( 0, GameState.markerX );
          Assert.Equal( 0, GameState.markerZ );
 

@@ -45,10 +45,7 @@ namespace Game.Tests
          Press( ConsoleKey.Enter );
          Press( ConsoleKey.P );
          Assert.Equal( 3, ProgramState.mode );
-         for ( int i = 0; i < 3; i++ )
-         {
-            Press( ConsoleKey.DownArrow );
-         }
+         Repeat( 3, ConsoleKey.DownArrow );
          Assert.Equal( 2, ProgramState.menuControlIndex );
 
          Press( ConsoleKey.D );
@@ -102,10 +99,7 @@ namespace Game.Tests
          Assert.Equal( 0, ProgramState.devCursorY );
 
          // A wall of colour 1 down column 2, painted with Enter and Space.
-         for ( int i = 0; i < 2; i++ )
-         {
-            Press( ConsoleKey.RightArrow );
-         }
+         Repeat( 2, ConsoleKey.RightArrow );
          for ( int y = 0; y < 25; y++ )
          {
             Press( y % 2 == 0 ? ConsoleKey.Enter : ConsoleKey.Spacebar );
@@ -122,10 +116,7 @@ namespace Game.Tests
          Assert.Equal( 1, ProgramState.devImage[ 2, 5 ] );
          Assert.Equal( 0, ProgramState.devImage[ 3, 5 ] );
 
-         for ( int x = 0; x < 20; x++ )
-         {
-            Press( ConsoleKey.RightArrow );
-         }
+         Repeat( 20, ConsoleKey.RightArrow );
          Assert.Equal( 17, ProgramState.devCursorX );
          Press( ConsoleKey.G );
          Assert.Equal( 0, ProgramState.devColour );

@@ -13,10 +13,7 @@ namespace Game.Tests
       {
          NewGame();
          Press( ConsoleKey.E );
-         for ( int i = 0; i < view; i++ )
-         {
-            Press( ConsoleKey.V );
-         }
+         Repeat( view, ConsoleKey.V );
       }
 
       [Fact]
@@ -39,11 +36,7 @@ namespace Game.Tests
       public void GridMarkerStaysOnTheSlotsAndUUninstalls()
       {
          Board( 1 );
-         for ( int i = 0; i < 4; i++ )
-         {
-            Press( ConsoleKey.RightArrow );
-            Press( ConsoleKey.DownArrow );
-         }
+         Repeat( 4, ConsoleKey.RightArrow, ConsoleKey.DownArrow );
          Assert.Equal( 5, GameState.componentMarker );
          Press( ConsoleKey.U );
          Assert.Equal( "Nothing to uninstall", ProgramState.message );
@@ -92,10 +85,7 @@ namespace Game.Tests
          Board( 2 );
          Press( ConsoleKey.UpArrow );
          Assert.Equal( 15, GameState.currentInventorySlot );
-         for ( int i = 0; i < 5; i++ )
-         {
-            Press( ConsoleKey.DownArrow );
-         }
+         Repeat( 5, ConsoleKey.DownArrow );
          Press( ConsoleKey.I );
          Assert.Equal( 5, GameState.components[ 4 ] );
          Assert.Equal( 0, InventoryUtil.GetAmount( GameState.inventory, 65 ) );

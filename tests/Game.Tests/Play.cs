@@ -31,6 +31,17 @@ namespace Game.Tests
          Program.input.Read( default );
       }
 
+      public static void Repeat( int times, params ConsoleKey[] keys )
+      {
+         for ( int i = 0; i < times; i++ )
+         {
+            foreach ( ConsoleKey key in keys )
+            {
+               Press( key );
+            }
+         }
+      }
+
       public static void Type( string text )
       {
          foreach ( char c in text )
