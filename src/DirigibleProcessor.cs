@@ -60,8 +60,9 @@ namespace Game
 
          if ( input.downKey )
          {
-            // Marker 6 moves to 9, so the grid allows up to four rows before the slot clamp below.
-            if ( GameState.componentMarker <= 6 )
+            // Rows 0 to 2 move down a row, so the grid allows up to four rows before the slot clamp
+            // below.
+            if ( GameState.componentMarker < 9 )
             {
                beeper.BeepMessage();
                GameState.componentMarker += 3;

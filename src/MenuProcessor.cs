@@ -314,14 +314,14 @@ namespace Game
 
       private void ChooseGenerate()
       {
-         // Refused while a save countdown is still running or either task is running, so a
-         // generation never overlaps a save.
+         // Refused while a save countdown or the save task is running, or while the generation task
+         // has been started and not yet renewed, so a generation never overlaps a save.
          if ( ProgramState.savingTick > 0 )
          {
             return;
          }
 
-         if ( WriteUtil.saveThread.Status == TaskStatus.Running || WriteUtil.generationThread.Status == TaskStatus.Running )
+         if ( WriteUtil.saveThread.Status == TaskStatus.Running || WriteUtil.generationThread.Status != TaskStatus.Created )
          {
             return;
          }

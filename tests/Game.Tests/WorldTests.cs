@@ -19,6 +19,8 @@ namespace Game.Tests
          ProgramState.mode = 3;
          Press( ConsoleKey.G );
          Assert.Equal( "Generating a new world", ProgramState.message );
+         WriteUtil.generationThread.Wait();
+         Press( ConsoleKey.G );
          for ( int i = 0; i < 500 && !ProgramState.worldExists; i++ )
          {
             Frames( 1, 20 );
