@@ -171,16 +171,16 @@ namespace Game
                   GameState.playerAvatar.hairColour = Constant.PERMITTED_HAIR_COLOURS[ hairColourIndex ];
                   break;
                case 7:
-                  int mouthColourindex = ProgramUtil.GetPositionInArray( Constant.PERMITTED_MOUTH_COLOURS, GameState.playerAvatar.mouthColour );
-                  if ( mouthColourindex > 0 )
+                  int mouthColourIndex = ProgramUtil.GetPositionInArray( Constant.PERMITTED_MOUTH_COLOURS, GameState.playerAvatar.mouthColour );
+                  if ( mouthColourIndex > 0 )
                   {
-                     mouthColourindex--;
+                     mouthColourIndex--;
                   }
                   else
                   {
-                     mouthColourindex = Constant.PERMITTED_MOUTH_COLOURS.Length - 1;
+                     mouthColourIndex = Constant.PERMITTED_MOUTH_COLOURS.Length - 1;
                   }
-                  GameState.playerAvatar.mouthColour = Constant.PERMITTED_MOUTH_COLOURS[ mouthColourindex ];
+                  GameState.playerAvatar.mouthColour = Constant.PERMITTED_MOUTH_COLOURS[ mouthColourIndex ];
                   break;
             }
          }
@@ -258,16 +258,16 @@ namespace Game
                   GameState.playerAvatar.hairColour = Constant.PERMITTED_HAIR_COLOURS[ hairColourIndex ];
                   break;
                case 7:
-                  int mouthColourindex = ProgramUtil.GetPositionInArray( Constant.PERMITTED_MOUTH_COLOURS, GameState.playerAvatar.mouthColour );
-                  if ( mouthColourindex < Constant.PERMITTED_MOUTH_COLOURS.Length - 1 )
+                  int mouthColourIndex = ProgramUtil.GetPositionInArray( Constant.PERMITTED_MOUTH_COLOURS, GameState.playerAvatar.mouthColour );
+                  if ( mouthColourIndex < Constant.PERMITTED_MOUTH_COLOURS.Length - 1 )
                   {
-                     mouthColourindex++;
+                     mouthColourIndex++;
                   }
                   else
                   {
-                     mouthColourindex = 0;
+                     mouthColourIndex = 0;
                   }
-                  GameState.playerAvatar.mouthColour = Constant.PERMITTED_MOUTH_COLOURS[ mouthColourindex ];
+                  GameState.playerAvatar.mouthColour = Constant.PERMITTED_MOUTH_COLOURS[ mouthColourIndex ];
                   break;
             }
          }
