@@ -8,7 +8,7 @@ namespace Game
    /// </summary>
    internal class MenuProcessor
    {
-      private long lastGenerationTime;
+      private long lastTimerTime;
 
       private Beeper beeper;
       private Input input;
@@ -234,7 +234,7 @@ namespace Game
       private void ProcessTimers()
       {
          long ticks = ProgramUtil.GetMillis();
-         if ( ticks < lastGenerationTime + 100 )
+         if ( ticks < lastTimerTime + 100 )
          {
             return;
          }
@@ -262,7 +262,7 @@ namespace Game
             ProgramState.savingTick--;
          }
 
-         lastGenerationTime = ticks;
+         lastTimerTime = ticks;
       }
 
       private void ChoosePlay()
