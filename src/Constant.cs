@@ -1,11 +1,14 @@
 namespace Game
 {
    /// <summary>
-   /// Fixed game data: the avatar's permitted palette colours, the airship types' speed limits and
-   /// the crafting menus.
+   /// Fixed game data: the map size, the avatar's permitted palette colours, the airship types' speed
+   /// limits and the crafting menus.
    /// </summary>
    internal class Constant
    {
+      // The world is a square of this many tiles a side.
+      public const int MAP_SIZE = 1024;
+
       public static short[] PERMITTED_FACE_COLOURS = { 15, 14, 6, 7 };
       public static short[] PERMITTED_EYE_COLOURS = { 1, 2, 3, 8, 0 };
       public static short[] PERMITTED_HAIR_COLOURS = { 0, 6, 8, 12, 14, 15 };

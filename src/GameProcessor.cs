@@ -122,8 +122,8 @@ namespace Game
             GameState.playerVelocityY = 0;
          }
 
-         float x = Math.Clamp( GameState.playerExactX + GameState.playerVelocityX, ProgramState.midScreenX, 1023 - ProgramState.midScreenX );
-         float z = Math.Clamp( GameState.playerExactZ + GameState.playerVelocityZ, ProgramState.midScreenY, 1023 - ProgramState.midScreenY );
+         float x = Math.Clamp( GameState.playerExactX + GameState.playerVelocityX, ProgramState.midScreenX, Constant.MAP_SIZE - 1 - ProgramState.midScreenX );
+         float z = Math.Clamp( GameState.playerExactZ + GameState.playerVelocityZ, ProgramState.midScreenY, Constant.MAP_SIZE - 1 - ProgramState.midScreenY );
          GameUtil.PositionPlayer( x, y, z );
       }
    }

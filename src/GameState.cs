@@ -39,8 +39,8 @@ namespace Game
       public static int markerZ = ProgramState.midScreenY;
       public static bool manipulate;
 
-      public static byte[,] groundMap = new byte[ 1024, 1024 ];
-      public static short[,] onMap = new short[ 1024, 1024 ];
+      public static byte[,] groundMap = new byte[ Constant.MAP_SIZE, Constant.MAP_SIZE ];
+      public static short[,] onMap = new short[ Constant.MAP_SIZE, Constant.MAP_SIZE ];
 
       // Rows of x and z, one per town.
       public static int[,] towns = new int[ 0, 2 ];

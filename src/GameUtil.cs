@@ -146,9 +146,9 @@ namespace Game
       /// </summary>
       public static void CheckWorldForActiveTiles()
       {
-         for ( short x = 0; x < 1024; x++ )
+         for ( short x = 0; x < Constant.MAP_SIZE; x++ )
          {
-            for ( short z = 0; z < 1024; z++ )
+            for ( short z = 0; z < Constant.MAP_SIZE; z++ )
             {
                if ( GameState.groundMap[ x, z ] == 7 )
                {

@@ -300,7 +300,7 @@ namespace Game
       private void InitialiseGame()
       {
          // Fresh per game; sizes are 1024 by 1024 maps and 8192 active-tile slots.
-         GameState.floodFillMap = new bool[ 1024, 1024 ];
+         GameState.floodFillMap = new bool[ Constant.MAP_SIZE, Constant.MAP_SIZE ];
          GameState.activeTiles = new short[ 8192, 2 ];
          // Minus one marks an empty active-tile slot, so every slot starts empty.
          for ( int i = 0; i < 8192; i++ )
@@ -309,7 +309,7 @@ namespace Game
             GameState.activeTiles[ i, 1 ] = -1;
          }
          GameState.lastActiveTile = 0;
-         GameState.waveMap = new byte[ 1024, 1024 ];
+         GameState.waveMap = new byte[ Constant.MAP_SIZE, Constant.MAP_SIZE ];
       }
 
       private void ChooseGenerate()

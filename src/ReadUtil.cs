@@ -26,9 +26,9 @@ namespace Game
          {
             using ( BinaryReader reader = new BinaryReader( File.OpenRead( SAVE_FILE ) ) )
             {
-               for ( int x = 0; x < 1024; x++ )
+               for ( int x = 0; x < Constant.MAP_SIZE; x++ )
                {
-                  for ( int z = 0; z < 1024; z++ )
+                  for ( int z = 0; z < Constant.MAP_SIZE; z++ )
                   {
                      GameState.groundMap[ x, z ] = reader.ReadByte();
                      GameState.onMap[ x, z ] = reader.ReadInt16();

@@ -7,7 +7,6 @@ namespace Game
    /// </summary>
    internal class WorldGenerator
    {
-      private const int SIZE = 1024;
       private const int CELL = 32;
       private const int TOWNS = 8;
 
@@ -17,7 +16,7 @@ namespace Game
 
          // Heights are random on a coarse grid and blended between its corners, so the ground
          // forms seas and islands.
-         float[,] grid = new float[ SIZE / CELL + 1, SIZE / CELL + 1 ];
+         float[,] grid = new float[ Constant.MAP_SIZE / CELL + 1, Constant.MAP_SIZE / CELL + 1 ];
          for ( int i = 0; i < grid.GetLength( 0 ); i++ )
          {
             for ( int j = 0; j < grid.GetLength( 1 ); j++ )
@@ -26,11 +25,11 @@ namespace Game
             }
          }
 
-         GameState.groundMap = new byte[ SIZE, SIZE ];
-         GameState.onMap = new short[ SIZE, SIZE ];
-         for ( int x = 0; x < SIZE; x++ )
+         GameState.groundMap = new byte[ Constant.MAP_SIZE, Constant.MAP_SIZE ];
+         GameState.onMap = new short[ Constant.MAP_SIZE, Constant.MAP_SIZE ];
+         for ( int x = 0; x < Constant.MAP_SIZE; x++ )
          {
-            for ( int z = 0; z < SIZE; z++ )
+            for ( int z = 0; z < Constant.MAP_SIZE; z++ )
             {
                int i = x / CELL, j = z / CELL;
                float u = x % CELL / (float) CELL, v = z % CELL / (float) CELL;
@@ -74,7 +73,7 @@ namespace Game
       {
          while ( true )
          {
-            int x = random.Next( 64, SIZE - 64 ), z = random.Next( 64, SIZE - 64 );
+            int x = random.Next( 64, Constant.MAP_SIZE - 64 ), z = random.Next( 64, Constant.MAP_SIZE - 64 );
             if ( GameState.groundMap[ x, z ] == 3 )
             {
                return ( x, z );

@@ -25,9 +25,9 @@ namespace Game
       {
          using ( BinaryWriter writer = new BinaryWriter( File.Create( ReadUtil.SAVE_FILE ) ) )
          {
-            for ( int x = 0; x < 1024; x++ )
+            for ( int x = 0; x < Constant.MAP_SIZE; x++ )
             {
-               for ( int z = 0; z < 1024; z++ )
+               for ( int z = 0; z < Constant.MAP_SIZE; z++ )
                {
                   writer.Write( GameState.groundMap[ x, z ] );
                   writer.Write( GameState.onMap[ x, z ] );
