@@ -93,8 +93,7 @@ namespace Game
             // with two or more component 3s.
             if ( input.plusKey && GameState.playerVelocityY + 0.1f <= 0.1f )
             {
-               int max = GameUtil.CountComponents( 3 ) >= 2 ? 30 : 20;
-               if ( GameState.playerY < max )
+               if ( GameState.playerY < GameUtil.GetCeiling() )
                {
                   GameState.playerVelocityY += 0.1f;
                }

@@ -115,7 +115,7 @@ namespace Game
          GameState.playerVelocityZ = MathF.Round( GameState.playerVelocityZ * 10 ) / 10;
 
          float y = GameState.playerExactY + GameState.playerVelocityY;
-         int ceiling = GameUtil.CountComponents( 3 ) >= 2 ? 30 : 20;
+         int ceiling = GameUtil.GetCeiling();
          if ( y < 0 || ( y > ceiling && GameState.playerVelocityY > 0 ) )
          {
             y = Math.Clamp( y, 0, ceiling );

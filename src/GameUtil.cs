@@ -41,6 +41,14 @@ namespace Game
       }
 
       /// <summary>
+      /// Climbing stops at height 20, or 30 with two or more component 3s.
+      /// </summary>
+      public static int GetCeiling()
+      {
+         return CountComponents( 3 ) >= 2 ? 30 : 20;
+      }
+
+      /// <summary>
       /// Types 0, 1 and 2 have 6, 9 and 12 slots.
       /// </summary>
       public static byte GetSlotCountForBlimp( byte blimp )
